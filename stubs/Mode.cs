@@ -34,6 +34,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
     /// </summary>
     public sealed class MeasurementHost
     {
+        private List<IDriverAttribute> results;
+
         public MeasurementHost(IMeasurementFactory factory, IEnumerable<IDriverAttribute> modeAttributes, Dictionary<string, IRepeatedAttributesCollection> modeCollections)
         {
             IMarkerCollection markers = new MarkerCollection();
@@ -41,7 +43,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
             Measurement = factory.CreateMeasurement(ModeAttributes, markers);
             Attributes = Measurement.CreateAttributes().ToList();
             AttributeCollections = Measurement.CreateAttributeCollections().ToList();
-            Results = Measurement.CreateResults().ToList();
             ResultCollections = Measurement.CreateResultCollections().ToList();
             Traces = Measurement.CreateTraces(ModeAttributes, ResultCollections, markers).ToList();
             Formatter = Measurement.CreateResultsFormatter();
@@ -57,7 +58,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
         public List<IDriverAttribute> ModeAttributes { get; }
         public List<IDriverAttribute> Attributes { get; }
         public List<IRepeatedAttributesCollection> AttributeCollections { get; }
-        public List<IDriverAttribute> Results { get; }
+        /// <summary>
+        /// Created when the host first shows or reads the results.
+        /// </summary>
+        public List<IDriverAttribute> Results => results ??= Measurement.CreateResults().ToList();
         public List<IRepeatedAttributesCollection> ResultCollections { get; }
         public List<ITrace> Traces { get; }
         public IMeasurementResultsFormatter Formatter { get; }

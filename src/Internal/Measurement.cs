@@ -12,7 +12,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 	/// </summary>
 	internal class Measurement : BaseMeasurement
 	{
-		private static readonly AttributeTag[] AttributesForDataCaptureConfiguration;
+		private static readonly AttributeTag[] AttributesForDataCaptureConfiguration = { AttributeTag.SpectrumAutoSweepTimeEnabled, AttributeTag.SpectrumSweepTime, AttributeTag.SpectrumAveragingEnabled, AttributeTag.SpectrumAveragingCount };
 		private readonly IMeasurementSettingsPanel settingsPanel;
 		/// <summary>
 		/// Stays null until CreateAttributes runs, so MeasurementEnabledAttribute reads null before
