@@ -32,7 +32,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 		/// <summary>
 		/// Only the results measurement status is treated as a primary result.
 		/// </summary>
-		private readonly IEnumerable<string> primaryResultsTags = new List<string> { AttributeTag.ResultsMeasurementStatus.ToString() };
+		private readonly IEnumerable<string> primaryResultsTags = new List<string> { AttributeTag.LteSemSummaryMeasurementStatus.ToString() };
 
 		public Measurement(IEnumerable<IDriverAttribute> modeAttributes, IMarkerCollection modeMarkerCollection)
 			: base(modeAttributes, modeMarkerCollection)

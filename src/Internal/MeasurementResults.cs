@@ -8,7 +8,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 	internal sealed class MeasurementResults
 	{
 		private static readonly string MeasurementFolder = "SEM";
-		private static readonly string MeasurementEnabledTag = AttributeTag.LteSemEnabled.ToString();
+		private static readonly string MeasurementEnabledTag = AttributeTag.MeasurementEnabled.ToString();
 		/// <summary>
 		/// Returns a new list on every call, so callers never share attribute instances.
 		/// </summary>
