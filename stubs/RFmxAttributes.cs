@@ -60,7 +60,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                     case long key when Values != null:
                         return Values.TryGetValue(key, out string name) ? name : key.ToString(CultureInfo.InvariantCulture);
                     case double number:
-                        return number.ToString("G6", CultureInfo.InvariantCulture) + unit;
+                        return number.ToString(CultureInfo.InvariantCulture) + unit;
                     case long number:
                         return number.ToString(CultureInfo.InvariantCulture) + unit;
                     default:
@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         private ArgumentOutOfRangeException OutOfRange(string text)
         {
-            return new ArgumentOutOfRangeException(DisplayName, text, $"{text} is not a valid value of {DisplayName}.");
+            return new ArgumentOutOfRangeException(DisplayName, $"{text} is not a valid value of {DisplayName}.");
         }
     }
 
