@@ -74,7 +74,7 @@ namespace NationalInstruments.InstrumentFramework
     /// <summary>
     /// The range a coercible integer is clamped into.
     /// </summary>
-    public sealed class Range
+    public class Range
     {
         public Range(long minimum, long maximum)
         {

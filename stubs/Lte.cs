@@ -305,8 +305,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             {
                 AttributeFactory.CreateEnumAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, 0, SignalSelector, true, false, "Base Measurement Link Direction", AttributeTag.BaseMeasurementLinkDirection.ToString(), "Mode", new DefaultStateChecker(), directions, 0L, true, false),
                 AttributeFactory.CreateEnumAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, 0, SignalSelector, true, false, "Link Direction", AttributeTag.LinkDirection.ToString(), "Mode", new DefaultStateChecker(), directions, 0L, true, false),
-                CreateFrequency(AttributeTag.EmissionsMaskOffsetStartFrequency, SignalSelector),
-                CreateFrequency(AttributeTag.EmissionsMaskOffsetStopFrequency, SignalSelector)
+                CreatePlain(AttributeTag.EmissionsMaskOffsetStartFrequency, SignalSelector, Units.Hertz),
+                CreatePlain(AttributeTag.EmissionsMaskOffsetStopFrequency, SignalSelector, Units.Hertz)
             };
             attributes.AddRange(PlainTags.Select(tag => CreatePlain(tag, SignalSelector)));
             return attributes;
@@ -326,22 +326,17 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             return new Dictionary<string, IRepeatedAttributesCollection> { { AttributeTag.EmissionsOffsets.ToString(), offsets } };
         }
 
-        private static IDriverAttribute CreateFrequency(AttributeTag tag, Dictionary<string, int> selector)
-        {
-            return AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, 0, selector, true, false, Words(tag), tag.ToString(), "Mode", new DefaultStateChecker(), 0.0, new DefaultMetricUnitsChecker(Units.Hertz), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 6, DoubleFormattingMode.SignificantDigits, true);
-        }
-
         /// <summary>
         /// A boolean (false) for a name ending in Enabled, Auto, Automatic or Automatically, else a
-        /// double (0).
+        /// double (0) in the given unit.
         /// </summary>
-        private static IDriverAttribute CreatePlain(AttributeTag tag, Dictionary<string, int> selector)
+        private static IDriverAttribute CreatePlain(AttributeTag tag, Dictionary<string, int> selector, Units units = null)
         {
             if (Regex.IsMatch(tag.ToString(), "(Enabled|Auto|Automatic|Automatically)$"))
             {
                 return AttributeFactory.CreateBooleanAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, 0, selector, true, false, Words(tag), tag.ToString(), "Mode", new DefaultStateChecker(), false, false);
             }
-            return AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, 0, selector, true, false, Words(tag), tag.ToString(), "Mode", new DefaultStateChecker(), 0.0, new DefaultMetricUnitsChecker(Units.Unitless), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 6, DoubleFormattingMode.SignificantDigits, true);
+            return AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, 0, selector, true, false, Words(tag), tag.ToString(), "Mode", new DefaultStateChecker(), 0.0, new DefaultMetricUnitsChecker(units ?? Units.Unitless), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), 6, DoubleFormattingMode.SignificantDigits, true);
         }
 
         private static string Words(AttributeTag tag)

@@ -197,16 +197,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public double Maximum { get; }
     }
 
-    public sealed class DefaultIntegerRangeChecker
+    /// <summary>
+    /// An integer range that refuses values outside it, where a plain Range clamps them.
+    /// </summary>
+    public sealed class DefaultIntegerRangeChecker : Range
     {
         public DefaultIntegerRangeChecker(long minimum, long maximum)
+            : base(minimum, maximum)
         {
-            Minimum = minimum;
-            Maximum = maximum;
         }
-
-        public long Minimum { get; }
-        public long Maximum { get; }
     }
 
     /// <summary>
