@@ -127,11 +127,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
                 try
                 {
                     string[] parts = setting.Split('=', 2);
+                    if (parts.Length < 2)
+                    {
+                        throw new FormatException("expected Tag=Value");
+                    }
                     string[] target = parts[0].Trim().Split('@', 2);
                     List<IDriverAttribute> matches = Settings().Where(attribute => attribute.Tag == target[0] && (target.Length == 1 || SelectorStringUtility.ToText(attribute.Selector) == target[1])).ToList();
-                    if (parts.Length < 2 || matches.Count == 0)
+                    if (matches.Count == 0)
                     {
-                        throw new FormatException(parts.Length < 2 ? "expected Tag=Value" : $"no setting is {parts[0].Trim()}");
+                        throw new FormatException($"no setting is {parts[0].Trim()}");
                     }
                     matches.ForEach(attribute => attribute.SetValue(parts[1]));
                 }
