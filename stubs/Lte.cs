@@ -28,7 +28,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
         Dlmask,
         EmissionsAdjacentChannelMeasurementEnabled,
         EmissionsAlternateChannelMeasurementEnabled,
-        EmissionsAutoResolutionBandwidthEnabled,
         EmissionsAutoSweepEnabled,
         EmissionsAveragingAutomatic,
         EmissionsAveragingCount,
@@ -271,7 +270,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
         {
             AttributeTag.EmissionsMeasurementEnabled, AttributeTag.EmissionsMaskMeasurementEnabled,
             AttributeTag.EmissionsMeasurementTimingType, AttributeTag.EmissionsAveragingEnabled, AttributeTag.EmissionsAveragingAutomatic,
-            AttributeTag.EmissionsAveragingCount, AttributeTag.EmissionsAveragingType, AttributeTag.EmissionsAutoResolutionBandwidthEnabled,
+            AttributeTag.EmissionsAveragingCount, AttributeTag.EmissionsAveragingType,
             AttributeTag.EmissionsResolutionBandwidthAutomatic, AttributeTag.EmissionsResolutionBandwidth, AttributeTag.EmissionsAutoSweepEnabled,
             AttributeTag.EmissionsRmsDetectorTimeAutomatic, AttributeTag.EmissionsRmsDetectorTime,
             AttributeTag.EmissionsNumberOfResolutionBandwidthsAutomatic, AttributeTag.EmissionsNumberOfResolutionBandwidths,

@@ -44,11 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         /// </summary>
         private static readonly AttributeTag[][] Tier1TagsAfterAutoCompositeControls =
             {
-                new[]{ AttributeTag.EmissionsAutoResolutionBandwidthEnabled},
-                new[]{ AttributeTag.EmissionsResolutionBandwidth},
                 new[]{ AttributeTag.EmissionsAutoSweepEnabled},
-                new[]{ AttributeTag.EmissionsRmsDetectorTime},
-                new[]{ AttributeTag.EmissionsNumberOfResolutionBandwidths},
                 new[]{ AttributeTag.ModeDuplexScheme},
                 new[]{ AttributeTag.ModeDownlinkLocationRanges}
             };

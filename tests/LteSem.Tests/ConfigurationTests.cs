@@ -121,8 +121,7 @@ namespace LteSem.Tests
                     "EmissionsMeasurementTimingType", "EmissionsAveragingEnabled", "EmissionsAveragingAutomatic", "EmissionsAveragingCount",
                     "EmissionsRmsDetectorTimeAutomatic,EmissionsRmsDetectorTime", "EmissionsResolutionBandwidthAutomatic,EmissionsResolutionBandwidth",
                     "EmissionsNumberOfResolutionBandwidthsAutomatic,EmissionsNumberOfResolutionBandwidths",
-                    "EmissionsAutoResolutionBandwidthEnabled", "EmissionsResolutionBandwidth", "EmissionsAutoSweepEnabled", "EmissionsRmsDetectorTime",
-                    "EmissionsNumberOfResolutionBandwidths", "ModeDuplexScheme", "ModeDownlinkLocationRanges"
+                    "EmissionsAutoSweepEnabled", "ModeDuplexScheme", "ModeDownlinkLocationRanges"
                 },
                 tier1.Select(row => string.Join(",", row.Attributes.Select(attribute => attribute.Tag))));
 
