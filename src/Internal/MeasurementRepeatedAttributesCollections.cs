@@ -132,19 +132,19 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         /// </summary>
         static List<IDriverAttribute> CreateOffsetAttributes(IDriverAttribute parentIndexAttribute, int index)
         {
-            List<IDriverAttribute> offsetAttribute = new List<IDriverAttribute>();
+            List<IDriverAttribute> offsetAttributes = new List<IDriverAttribute>();
             var linkDirectionStateChecker = new LinkDirectionStateChecker(tag: AttributeTag.LinkDirection.ToString(), expectedLinkDirection: RFmxLinkDirection.Transmit);
-            var mastTypeStateChecker = new SEMCustomMaskTypeStateChecker();
+            var maskTypeStateChecker = new SEMCustomMaskTypeStateChecker();
             // This combines the link-direction and mask-type checkers, so an attribute that uses
             // it depends on both conditions.
-            var bothStateChecker = new VisibilityStateChecker(new IStateChecker[] { linkDirectionStateChecker, mastTypeStateChecker });
+            var bothStateChecker = new VisibilityStateChecker(new IStateChecker[] { linkDirectionStateChecker, maskTypeStateChecker });
 
             // Sideband defaults to 2 ("Both"). The keys 0 to 2 must stay in step with the values
             // the driver accepts for this attribute ID.
-            offsetAttribute.Add(AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
+            offsetAttributes.Add(AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
                 3178515, AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEoffset", index), hasDefaultValue: true, isTranspose: false,
                 displayName: "Sideband", AttributeTag.Sideband.ToString(), displayFolder: OffsetFolder,
-                stateChecker: mastTypeStateChecker, values: new Dictionary<long, string>
+                stateChecker: maskTypeStateChecker, values: new Dictionary<long, string>
                 {
                     { 0, "Negative" },
                     { 1, "Positive" },
@@ -153,31 +153,31 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 
             // The start and stop frequencies both accept values from 0 upward. Nothing shown here
             // enforces start <= stop. With the defaults the segment runs from 0 Hz to 1 MHz.
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
                 3178516, AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEoffset", index),
                 hasDefaultValue: true, isTranspose: false, displayName: "Start Frequency", attributeTag: AttributeTag.OffsetStartFrequency.ToString(),
-                displayFolder: OffsetFolder, stateChecker: mastTypeStateChecker, defaultValue: .0, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Hertz),
+                displayFolder: OffsetFolder, stateChecker: maskTypeStateChecker, defaultValue: .0, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(0, double.MaxValue), new FrequencyFormatter(), checkAgainstValueRange: true));
 
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
                 3178517, AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEoffset", index),
                 hasDefaultValue: true, isTranspose: false, displayName: "Stop Frequency", attributeTag: AttributeTag.OffsetStopFrequency.ToString(),
-                displayFolder: OffsetFolder, stateChecker: mastTypeStateChecker, defaultValue: 1e6, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Hertz),
+                displayFolder: OffsetFolder, stateChecker: maskTypeStateChecker, defaultValue: 1e6, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(0, double.MaxValue), new FrequencyFormatter(), checkAgainstValueRange: true));
 
             // The RBW defaults to 30 kHz, and its range also allows 0.
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
                 3178519, AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEoffset", index),
                 hasDefaultValue: true, isTranspose: false, displayName: "RBW", attributeTag: AttributeTag.OffsetRBWFilterBandwidth.ToString(),
-                displayFolder: OffsetFolder, stateChecker: mastTypeStateChecker, defaultValue: 30e3, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Hertz),
+                displayFolder: OffsetFolder, stateChecker: maskTypeStateChecker, defaultValue: 30e3, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(0, double.MaxValue), new FrequencyFormatter(), checkAgainstValueRange: true));
 
             // RBW Filter Type defaults to 1 ("Gaussian"). beginGroup starts a new display group at
             // this attribute.
-            offsetAttribute.Add(AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
+            offsetAttributes.Add(AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
                 3178520, AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEoffset", index),
                 hasDefaultValue: true, isTranspose: false, displayName: "RBW Filter Type",
-                attributeTag: AttributeTag.OffsetRBWFilterType.ToString(), displayFolder: OffsetFolder, stateChecker: mastTypeStateChecker,
+                attributeTag: AttributeTag.OffsetRBWFilterType.ToString(), displayFolder: OffsetFolder, stateChecker: maskTypeStateChecker,
                 values: new Dictionary<long, string>
                     {
                         { 0, "FFT Based" },
@@ -188,16 +188,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 
             // This is an integer of at least 1 and is unitless, even though it is named as a
             // bandwidth. The default is 1.
-            offsetAttribute.Add(AttributeFactory.CreateIntegerAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
+            offsetAttributes.Add(AttributeFactory.CreateIntegerAttribute(AttributeAccess.Writable, UpdateBehavior.SignalConfiguration,
                 3178508, AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEoffset", index),
                 hasDefaultValue: true, isTranspose: false, displayName: "Bandwidth Integral",
-                attributeTag: AttributeTag.OffsetIntegrationBandwidth.ToString(), displayFolder: OffsetFolder, stateChecker: mastTypeStateChecker,
+                attributeTag: AttributeTag.OffsetIntegrationBandwidth.ToString(), displayFolder: OffsetFolder, stateChecker: maskTypeStateChecker,
                 defaultValue: 1, unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.Unitless),
                 rangeChecker: new DefaultIntegerRangeChecker(minimum: 1L, maximum: int.MaxValue), checkAgainstValueRange: true));
 
             // Limit Fail Mask defaults to 2 ("Absolute"). It uses bothStateChecker, so it is shown
             // only for transmit with a custom mask.
-            offsetAttribute.Add(AttributeFactory.CreateEnumAttribute<long>(
+            offsetAttributes.Add(AttributeFactory.CreateEnumAttribute<long>(
                 readWrite: AttributeAccess.Writable,
                 updateBehavior: UpdateBehavior.SignalConfiguration,
                 attributeId: 3178509, 
@@ -222,7 +222,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 
             // The absolute limits are in dBm with two decimal places and have no range bound. Both
             // the start and stop default to -16.5, which gives a flat limit across the segment.
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(
                 readWrite: AttributeAccess.Writable,
                 updateBehavior: UpdateBehavior.SignalConfiguration,
                 attributeId: 3178512,
@@ -232,14 +232,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 displayName: "Absolute Limit Start",
                 attributeTag: AttributeTag.OffsetAbsoluteLimitStart.ToString(),
                 displayFolder: OffsetFolder,
-                stateChecker: mastTypeStateChecker,
+                stateChecker: maskTypeStateChecker,
                 defaultValue: -16.5,
                 unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliwatt), 
                 rangeChecker: new DefaultDoubleRangeChecker(minimum: double.NegativeInfinity, maximum: double.PositiveInfinity),
                 significantDigits: 2, formattingMode: DoubleFormattingMode.DecimalPlaces, checkAgainstValueRange: true
                 ));
 
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(
                 readWrite: AttributeAccess.Writable,
                 updateBehavior: UpdateBehavior.SignalConfiguration,
                 attributeId: 3178513,
@@ -249,7 +249,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 displayName: "Absolute Limit Stop",
                 attributeTag: AttributeTag.OffsetAbsoluteLimitStop.ToString(),
                 displayFolder: OffsetFolder,
-                stateChecker: mastTypeStateChecker,
+                stateChecker: maskTypeStateChecker,
                 defaultValue: -16.5,
                 unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliwatt),
                 rangeChecker: new DefaultDoubleRangeChecker(minimum: double.NegativeInfinity, maximum: double.PositiveInfinity),
@@ -259,7 +259,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // The relative limits are in dB and default to -51.5 at the start and -58.5 at the
             // stop. So by default the limit falls by 7 dB across the offset segment. Like Limit
             // Fail Mask, they are gated on both the link direction and the mask type.
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(
                 readWrite: AttributeAccess.Writable,
                 updateBehavior: UpdateBehavior.SignalConfiguration,
                 attributeId: 3178522,
@@ -276,7 +276,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 significantDigits: 2, formattingMode: DoubleFormattingMode.DecimalPlaces, checkAgainstValueRange: true
                 ));
 
-            offsetAttribute.Add(AttributeFactory.CreateDoubleAttribute(
+            offsetAttributes.Add(AttributeFactory.CreateDoubleAttribute(
                 readWrite: AttributeAccess.Writable,
                 updateBehavior: UpdateBehavior.SignalConfiguration,
                 attributeId: 3178523,
@@ -293,7 +293,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 significantDigits: 2, formattingMode: DoubleFormattingMode.DecimalPlaces, checkAgainstValueRange: true
                 ));
 
-            return offsetAttribute;
+            return offsetAttributes;
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         /// </summary>
         static List<IRepeatedAttributesCollection> CreateOffsetRepeatedAttributesGroup(int index)
         {
-            SEMCustomMaskTypeStateChecker mastTypeStateChecker = new SEMCustomMaskTypeStateChecker();
+            SEMCustomMaskTypeStateChecker maskTypeStateChecker = new SEMCustomMaskTypeStateChecker();
             List<IRepeatedAttributesCollection> offsetCollections = new List<IRepeatedAttributesCollection>();
             offsetCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
@@ -368,7 +368,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                     hasDefaultValue: true, isTranspose: false,
                     displayName: "Number of Offsets",
                     attributeTag: AttributeTag.SubblockNumberOfOffsets.ToString(), displayFolder: OffsetFolder,
-                    stateChecker: mastTypeStateChecker, defaultValue: 1L, unitsChecker: new DefaultMetricUnitsChecker(Units.Unitless),
+                    stateChecker: maskTypeStateChecker, defaultValue: 1L, unitsChecker: new DefaultMetricUnitsChecker(Units.Unitless),
                     valueRange: new Range(0L, int.MaxValue), checkAgainstValueRange: true),
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.None,
                     attributeId: 0, properties: new Dictionary<string, int>

@@ -38,7 +38,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // The count attribute that sizes the subblock collection. Its range starts at 1, so at
             // least one subblock instance always exists. Its selector names only the signal,
             // because the count belongs to the whole signal.
-            IRFmxAttribute numberOfSubblocksCollectionIndexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
+            IRFmxAttribute numberOfSubblocksAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.Read,
                 UpdateBehavior.None,
                 AttributeId.NumberOfSubblocks,
@@ -59,7 +59,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // and its update behavior is None. The carrier and offset index attributes below use
             // Always instead.
             container.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                              numberOfSubblocksCollectionIndexAttribute,
+                              numberOfSubblocksAttribute,
                               AttributeFactory.CreateEnumAttribute<long>(
                                                   AttributeAccess.Read,
                                                   UpdateBehavior.None,
@@ -100,10 +100,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         /// </summary>
         public static IRepeatedAttributeGroup CreateComponentCarrierResultsInstance(IRepeatedAttributesCollection parent, int index)
         {
-            List<IDriverAttribute> measurePerSubblockMeasurementAttribute = CreateComponentCarrierResults(parent.IndexAttribute, index);
+            List<IDriverAttribute> componentCarrierResultAttributes = CreateComponentCarrierResults(parent.IndexAttribute, index);
 
             List<IRepeatedAttributesCollection> componentCarrierResultsCollections = new List<IRepeatedAttributesCollection>(0);
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(measurePerSubblockMeasurementAttribute, componentCarrierResultsCollections);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(componentCarrierResultAttributes, componentCarrierResultsCollections);
         }
 
         /// <summary>
@@ -115,10 +115,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             IRepeatedAttributesCollection parent,
             int index)
         {
-            List<IDriverAttribute> noisePerOffsetMeasurementAttribute = CreateOffsetResults(parent.IndexAttribute, index);
+            List<IDriverAttribute> offsetResultAttributes = CreateOffsetResults(parent.IndexAttribute, index);
 
             List<IRepeatedAttributesCollection> offsetResultsCollections = new List<IRepeatedAttributesCollection>(0);
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(noisePerOffsetMeasurementAttribute, offsetResultsCollections);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(offsetResultAttributes, offsetResultsCollections);
         }
 
         /// <summary>
@@ -828,7 +828,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // The offset count is read per subblock, so its selector carries the Subblock
             // specifier. Its range starts at 0, unlike the subblock and carrier counts, which
             // start at 1. A subblock may therefore hold no offset segments at all.
-            IRFmxAttribute numberOfOffsetsCollectionIndexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
+            IRFmxAttribute numberOfOffsetsAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.Read,
                 UpdateBehavior.None,
                 AttributeId.NumberOfOffsets,
@@ -848,7 +848,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // selector combines the signal, Result 0 and this subblock's index. Its value map
             // starts with the single entry 0.
             container.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                              numberOfOffsetsCollectionIndexAttribute,
+                              numberOfOffsetsAttribute,
                               AttributeFactory.CreateEnumAttribute<long>(
                                                   AttributeAccess.Read,
                                                   UpdateBehavior.Always,
@@ -878,7 +878,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 
             // The carrier count is read per subblock. Its range starts at 1, so every subblock has
             // at least one carrier instance.
-            IRFmxAttribute numberOfComponentCarriersCollectionIndexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
+            IRFmxAttribute numberOfComponentCarriersAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.Read,
                 UpdateBehavior.None,
                 AttributeId.NumberOfComponentCarriers,
@@ -898,7 +898,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // same way the offset index does. Each instance is built by
             // CreateComponentCarrierResultsInstance.
             container.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                              numberOfComponentCarriersCollectionIndexAttribute,
+                              numberOfComponentCarriersAttribute,
                               AttributeFactory.CreateEnumAttribute<long>(
                                                   AttributeAccess.Read,
                                                   UpdateBehavior.Always,

@@ -25,7 +25,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         /// <param name="modeAttributes">The list of attributes in the Sem Mode.</param>
         /// <returns>A list of TraceDescriptions.</returns>
         public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes,
-            IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
+            IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection modeMarkerCollection)
         {
             // The argument order must match CreateSemTrace: measured spectrum first, then mask,
             // then offset start and stop frequency, then the availability attributes. The false
