@@ -19,9 +19,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 		{
 			// Each mask type attribute gets a checker tied to one link direction, so only the mask
 			// for the current uplink, downlink or sidelink setting applies.
-			var ulTypeDependsOnLinkDirStateChecker = new LinkDirectionStateChecker(AttributeTag.BaseMeasurementLinkDirection.ToString(), RFmxLinkDirection.Uplink) as IStateChecker;
-			var dlTypeDependsOnLinkDirStateChecker = new LinkDirectionStateChecker(AttributeTag.BaseMeasurementLinkDirection.ToString(), RFmxLinkDirection.Downlink) as IStateChecker;
-			var slTypeDependsOnLinkDirStateChecker = new LinkDirectionStateChecker(AttributeTag.BaseMeasurementLinkDirection.ToString(), RFmxLinkDirection.Sidelink) as IStateChecker;
+			var ulTypeDependsOnLinkDirStateChecker = new LinkDirectionStateChecker(AttributeTag.BaseMeasurementLinkDirection.ToString(), RFmxLinkDirection.Uplink);
+			var dlTypeDependsOnLinkDirStateChecker = new LinkDirectionStateChecker(AttributeTag.BaseMeasurementLinkDirection.ToString(), RFmxLinkDirection.Downlink);
+			var slTypeDependsOnLinkDirStateChecker = new LinkDirectionStateChecker(AttributeTag.BaseMeasurementLinkDirection.ToString(), RFmxLinkDirection.Sidelink);
 			List<IDriverAttribute> attributes = new List<IDriverAttribute>
 			{
 				AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ReadWrite, UpdateBehavior.ConfigurationSetting, Measurement.MeasurementEnabledAttributeIdentifier, 3178535, new Dictionary<string, int> { { "LTESignal", 0 } }, true, false, Measurement.MeasurementName, AttributeTag.MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker(), false),

@@ -31,10 +31,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         {
             List<IRepeatedAttributesCollection> result = new List<IRepeatedAttributesCollection>();
 
-            // Adds go through the ICollection view of the same list, so the list returned below
-            // receives them.
-            ICollection<IRepeatedAttributesCollection> container = result;
-
             // The count attribute that sizes the subblock collection. Its range starts at 1, so at
             // least one subblock instance always exists. Its selector names only the signal,
             // because the count belongs to the whole signal.
@@ -58,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // the count, which has only the signal. Its value map starts with the single entry 0,
             // and its update behavior is None. The carrier and offset index attributes below use
             // Always instead.
-            container.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            result.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                               numberOfSubblocksAttribute,
                               AttributeFactory.CreateEnumAttribute<long>(
                                                   AttributeAccess.Read,
@@ -823,8 +819,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         {
             List<IRepeatedAttributesCollection> offsetResultsGroup = new List<IRepeatedAttributesCollection>();
 
-            ICollection<IRepeatedAttributesCollection> container = offsetResultsGroup;
-
             // The offset count is read per subblock, so its selector carries the Subblock
             // specifier. Its range starts at 0, unlike the subblock and carrier counts, which
             // start at 1. A subblock may therefore hold no offset segments at all.
@@ -847,7 +841,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // The offset index uses UpdateBehavior.Always, while the subblock index uses None. Its
             // selector combines the signal, Result 0 and this subblock's index. Its value map
             // starts with the single entry 0.
-            container.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            offsetResultsGroup.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                               numberOfOffsetsAttribute,
                               AttributeFactory.CreateEnumAttribute<long>(
                                                   AttributeAccess.Read,
@@ -874,8 +868,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         {
             List<IRepeatedAttributesCollection> componentCarrierResultsGroup = new List<IRepeatedAttributesCollection>();
 
-            ICollection<IRepeatedAttributesCollection> container = componentCarrierResultsGroup;
-
             // The carrier count is read per subblock. Its range starts at 1, so every subblock has
             // at least one carrier instance.
             IRFmxAttribute numberOfComponentCarriersAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
@@ -897,7 +889,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             // The carrier index uses UpdateBehavior.Always and a subblock-scoped selector, the
             // same way the offset index does. Each instance is built by
             // CreateComponentCarrierResultsInstance.
-            container.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            componentCarrierResultsGroup.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                               numberOfComponentCarriersAttribute,
                               AttributeFactory.CreateEnumAttribute<long>(
                                                   AttributeAccess.Read,
