@@ -25,14 +25,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                     readWrite: AttributeAccess.Writable,
-                    UpdateBehavior.SignalConfiguration, attributeId: 3145763,
+                    UpdateBehavior.SignalConfiguration, attributeId: AttributeId.NumberOfSubblocks,
                     properties: new Dictionary<string, int> { { "LTESignal", 0 } },
                     hasDefaultValue: true, isTranspose: false,
                     displayName: "Number of Subblocks",
                     attributeTag: AttributeTag.NumberOfSubblocks.ToString(), displayFolder: SubblockFolder,
                     stateChecker: new DefaultStateChecker(), defaultValue: 1, unitsChecker: new DefaultMetricUnitsChecker(Units.Unitless),
                     valueRange: new Range(1L, int.MaxValue), checkAgainstValueRange: true),
-                AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.None, attributeId: 0,
+                AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.None, attributeId: AttributeId.SubblockIndex,
                     properties: new Dictionary<string, int> { { "LTESignal", 0 } },
                     hasDefaultValue: false, isTranspose: false,
                     displayName: "Subblock Index",
@@ -363,7 +363,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             offsetCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                     readWrite: AttributeAccess.Writable,
-                    UpdateBehavior.SignalConfiguration, attributeId: 3178507,
+                    UpdateBehavior.SignalConfiguration, attributeId: AttributeId.NumberOfOffsets,
                     properties: new Dictionary<string, int> { { "LTESignal", 0 }, { "LTEsubblock", index } },
                     hasDefaultValue: true, isTranspose: false,
                     displayName: "Number of Offsets",
@@ -371,7 +371,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                     stateChecker: maskTypeStateChecker, defaultValue: 1L, unitsChecker: new DefaultMetricUnitsChecker(Units.Unitless),
                     valueRange: new Range(0L, int.MaxValue), checkAgainstValueRange: true),
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.None,
-                    attributeId: 0, properties: new Dictionary<string, int>
+                    attributeId: AttributeId.OffsetIndex, properties: new Dictionary<string, int>
                     {
                         { "LTESignal", 0 },
                         { "LTEsubblock", index }
@@ -392,7 +392,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
             carrierCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                     readWrite: AttributeAccess.Writable,
-                    UpdateBehavior.SignalConfiguration, attributeId: 3145743,
+                    UpdateBehavior.SignalConfiguration, attributeId: AttributeId.NumberOfComponentCarriers,
                     properties: new Dictionary<string, int> { { "LTESignal", 0 }, { "LTEsubblock", index } },
                     hasDefaultValue: true, isTranspose: false,
                     displayName: "Number of Component Carriers",
@@ -400,7 +400,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                     stateChecker: new DefaultStateChecker(), defaultValue: 1L, unitsChecker: new DefaultMetricUnitsChecker(Units.Unitless),
                     valueRange: new Range(1L, int.MaxValue), checkAgainstValueRange: true),
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.None,
-                    attributeId: 0, properties: new Dictionary<string, int>
+                    attributeId: AttributeId.ComponentCarrierIndex, properties: new Dictionary<string, int>
                     {
                         { "LTESignal", 0 },
                         { "LTEsubblock", index }
