@@ -45,7 +45,7 @@ namespace NationalInstruments.InstrumentFramework
     }
 
     /// <summary>
-    /// A unit, shown by its symbol; the decibel-milliwatt names are one unit.
+    /// A unit, shown by its symbol.
     /// </summary>
     public sealed class Units
     {
@@ -53,10 +53,7 @@ namespace NationalInstruments.InstrumentFramework
         public static readonly Units Hertz = new Units("Hz");
         public static readonly Units Seconds = new Units("s");
         public static readonly Units Decibel = new Units("dB");
-        public static readonly Units dBm = new Units("dBm");
-        public static readonly Units DecibelMilliwatt = dBm;
-        public static readonly Units DecibelMilliwatts = dBm;
-        public static readonly Units DecibelMilliWatts = dBm;
+        public static readonly Units DecibelMilliWatts = new Units("dBm");
 
         private readonly string symbol;
 

@@ -234,7 +234,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 displayFolder: OffsetFolder,
                 stateChecker: maskTypeStateChecker,
                 defaultValue: -16.5,
-                unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliwatt), 
+                unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliWatts), 
                 rangeChecker: new DefaultDoubleRangeChecker(minimum: double.NegativeInfinity, maximum: double.PositiveInfinity),
                 significantDigits: 2, formattingMode: DoubleFormattingMode.DecimalPlaces, checkAgainstValueRange: true
                 ));
@@ -251,7 +251,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 displayFolder: OffsetFolder,
                 stateChecker: maskTypeStateChecker,
                 defaultValue: -16.5,
-                unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliwatt),
+                unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliWatts),
                 rangeChecker: new DefaultDoubleRangeChecker(minimum: double.NegativeInfinity, maximum: double.PositiveInfinity),
                 significantDigits: 2, formattingMode: DoubleFormattingMode.DecimalPlaces, checkAgainstValueRange: true
                 ));
@@ -330,7 +330,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                     hasDefaultValue: true, isTranspose: false, displayName: "Max Output Power",
                     attributeTag: AttributeTag.CarrierMaximumOutputPower.ToString(), displayFolder: CarrierFolder,
                     stateChecker: linkDirectionStateChecker, defaultValue: .0,
-                    unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliwatt),
+                    unitsChecker: new DefaultMetricUnitsChecker(defaultUnit: Units.DecibelMilliWatts),
                     rangeChecker: new DefaultDoubleRangeChecker(minimum: Double.NegativeInfinity, maximum: 38.0),
                     significantDigits: 2, formattingMode: DoubleFormattingMode.DecimalPlaces, checkAgainstValueRange: true
                     ));
