@@ -51,7 +51,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 
 
         /// <summary>
-        /// These count tags are not placed in any layout list used by the methods shown.
+        /// These count tags are not placed in any layout list used by the methods below.
         /// </summary>
         private static readonly AttributeTag[] Tier2TagsWithEmptyHeader =
         {
